@@ -108,6 +108,9 @@ namespace Private_Video
 
         private void LoadPicFromLocAlb(string path)
         {
+            // Each arrival loads the album anew, so what an earlier visit loaded is dropped first.
+            locAlbPicCollection.Clear();
+            _nLocMedlstCurIdxCount = 0;
             sFiles = IsolatedStorageHelper.GetFileNames(path + "*.*");
             _nFileCount = sFiles.Length;
             // A zero-interval timer adds one file per tick. The list then fills in gradually
@@ -129,6 +132,7 @@ namespace Private_Video
                 // The album path already ends with "/", so plain concatenation gives a valid
                 // relative file path.
                 pvPicture.VideoPath = pvPicture.AlbumPath + pvPicture.Name;
+                pvPicture.ThumbPath = pvPicture.AlbumPath + "Thumb/" + pvPicture.Name;
                 locAlbPicCollection.Add(pvPicture);
             }
             else
