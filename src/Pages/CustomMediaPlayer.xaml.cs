@@ -13,8 +13,8 @@ namespace Private_Video
     public partial class CustomMediaPlayer : PhoneApplicationPage
     {
         private CaptureSource captureSource;
+        // Set only while a recording is under way.
         private FileSink fileSink;
-        private bool IsRecording;
 
         public CustomMediaPlayer()
         {
@@ -42,7 +42,6 @@ namespace Private_Video
                 viewfinderRectangle.Fill = viewfinderBrush;
                 captureSource.Start();
             }
-            IsRecording = false;
             SetButtons();
         }
 
@@ -61,7 +60,6 @@ namespace Private_Video
                 fileSink = null;
             }
             captureSource = null;
-            IsRecording = false;
         }
 
         private void SetButtons()
@@ -71,8 +69,8 @@ namespace Private_Video
             // In trial, an album holds at most TrialPhotoLimitCount files, as the add button allows.
             bool isTrialLimitReached = app.IsTrial && IsolatedStorageHelper.GetFileNames(app.CurrSelectedVideoAlbum + "*.*").Length >= app.TrialPhotoLimitCount;
 
-            btnRecord.IsEnabled = canCapture && !IsRecording && !isTrialLimitReached;
-            btnStop.IsEnabled = canCapture && IsRecording;
+            btnRecord.IsEnabled = canCapture && fileSink == null && !isTrialLimitReached;
+            btnStop.IsEnabled = canCapture && fileSink != null;
         }
 
         private void btnRecord_Click(object sender, RoutedEventArgs e)
@@ -85,7 +83,6 @@ namespace Private_Video
             fileSink.IsolatedStorageFileName = (Application.Current as App).CurrSelectedVideoAlbum + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".mp4";
             captureSource.Start();
 
-            IsRecording = true;
             SetButtons();
         }
 
@@ -97,7 +94,6 @@ namespace Private_Video
             fileSink = null;
             captureSource.Start();
 
-            IsRecording = false;
             SetButtons();
         }
     }
