@@ -64,7 +64,7 @@ namespace Private_Video
                     phoneApplicationPage.NavigationService.Navigate(new Uri("/Pages/AddNewAlbumPage.xaml?path=" + parameter, UriKind.Relative));
                     break;
                 case ApplicationPages.PrivateVideoAlbumsLists:
-                    phoneApplicationPage.NavigationService.Navigate(new Uri("/AlbumSelection_LocalMedia.xaml?path=" + parameter, UriKind.Relative));
+                    phoneApplicationPage.NavigationService.Navigate(new Uri("/PrivateVideoMainPage.xaml?path=" + parameter, UriKind.Relative));
                     break;
                 case ApplicationPages.PrivateVideoAlbumContentDisplay:
                     phoneApplicationPage.NavigationService.Navigate(new Uri("/Pages/DisplayMedia_PrivateAlbumPage.xaml?path=" + parameter, UriKind.Relative));

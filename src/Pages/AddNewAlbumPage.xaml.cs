@@ -14,7 +14,7 @@ namespace Private_Video
         public AddNewAlbumPage()
         {
             InitializeComponent();
-            invalidChars = Path.GetInvalidPathChars();
+            invalidChars = (new string(Path.GetInvalidPathChars()) + "\\/:*?\"<>|").ToCharArray();
 
             Loaded += AddNewAlbumPage_Loaded;//for setting a focus
             txtBoxAlbName.TextChanged += txtBoxAlbName_TextChanged;
@@ -56,7 +56,7 @@ namespace Private_Video
         {
             if (txtBoxAlbName.Text.IndexOfAny(invalidChars) > -1)
             {
-                txtBoxAlbName.Text = txtBoxAlbName.Text.Substring(0, txtBoxAlbName.Text.Length - 1);
+                txtBoxAlbName.Text = txtBoxAlbName.Text.Remove(txtBoxAlbName.Text.IndexOfAny(invalidChars), 1);
                 txtBoxAlbName.SelectionStart = txtBoxAlbName.Text.Length;
             }
             if (txtBoxAlbName.Text.Length > 0)

@@ -55,6 +55,7 @@ namespace Private_Video
 
         void LockScreenMain_Loaded(object sender, RoutedEventArgs e)
         {
+            NavigationService.Navigating -= NavigationService_Navigating;
             NavigationService.Navigating +=NavigationService_Navigating;
         }
 

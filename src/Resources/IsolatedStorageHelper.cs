@@ -18,9 +18,8 @@ namespace Private_Video.Resources
                 // known once the source is set, before the WriteableBitmap is built.
                 bitmap.CreateOptions = BitmapCreateOptions.DelayCreation;
                 bitmap.SetSource(imageStream);
-                // OpenOrCreate does not shrink an existing file, so if a new JPEG is shorter than
-                // the old one, bytes from the old file stay at the end.
-                using (var fileStream = isoStore.OpenFile(isoPath, FileMode.OpenOrCreate))
+                // Create truncates an existing file, so no bytes of an older, longer JPEG stay.
+                using (var fileStream = isoStore.OpenFile(isoPath, FileMode.Create))
                 {
                     if (bitmap != null)
                     {
@@ -41,7 +40,7 @@ namespace Private_Video.Resources
         {
             using (var isoStore = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                using (var fileStream = isoStore.OpenFile(isoPath, FileMode.OpenOrCreate))
+                using (var fileStream = isoStore.OpenFile(isoPath, FileMode.Create))
                 {
                     if (bmp != null && fileStream != null)
                     {
@@ -58,9 +57,8 @@ namespace Private_Video.Resources
             BitmapImage bmp = null;
             using (var isoStore = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                // OpenOrCreate creates an empty file when the path is missing, so SetSource is
-                // then given an empty stream.
-                using (var fileStream = isoStore.OpenFile(isoPath, FileMode.OpenOrCreate))
+                // Open throws on a missing path rather than leaving an empty file behind.
+                using (var fileStream = isoStore.OpenFile(isoPath, FileMode.Open))
                 {
                     if (fileStream != null)
                     {
@@ -317,18 +315,21 @@ namespace Private_Video.Resources
             }
         }
 
-        public static void MoveFile(string sourcePath, string destinationPath)
+        /// <summary>
+        /// Returns false on any failure instead of throwing; the source file then stays where it was.
+        /// </summary>
+        public static bool MoveFile(string sourcePath, string destinationPath)
         {
             using (var iso = IsolatedStorageFile.GetUserStoreForApplication())
             {
                 try
                 {
-                    // Failures are swallowed, so a move that does not happen leaves the source
-                    // file where it was.
                     iso.MoveFile(sourcePath, destinationPath);
+                    return true;
                 }
                 catch
                 {
+                    return false;
                 }
             }
         }
