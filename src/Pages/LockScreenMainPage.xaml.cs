@@ -171,7 +171,7 @@ namespace Private_Video
             int passLength = passBox.Password.Length;
             if (passLength == 0)
                 return;
-            passBox.Password = passBox.Password.Substring(0, passLength - 1); ;
+            passBox.Password = passBox.Password.Substring(0, passLength - 1);
             passCount--;
         }        
 
@@ -222,13 +222,12 @@ namespace Private_Video
                 _confirmPassword = passBox.Password;
                 passBox.Password = "";
                 passCount = 0;
-                VerifyPasswords();
-              
+
                 if (VerifyPasswords())
                 {
                     SaveSettings();
                     
-                    MessageBoxResult n = MessageBox.Show(successfullSavePasswrodWarning,"Warning",MessageBoxButton.OK);
+                    MessageBox.Show(successfullSavePasswrodWarning,"Warning",MessageBoxButton.OK);
                     if (NavigationService.CanGoBack)
                     {
                         NavigationService.GoBack();
