@@ -176,10 +176,9 @@ namespace Private_Video
         /// </summary>
         private void ListBox_SetNewStyle(string sStyle)
         {
-            String styleName = sStyle;          // Name of style to be applied to all ListBoxItem controls
             ListBoxItem lbi;                                // ListBoxItem to be styled
 
-            Style s = Application.Current.Resources[styleName] as Style;      // Get the style to be applied
+            Style s = Application.Current.Resources[sStyle] as Style;      // Get the style to be applied
 
             if (s != null)
             {
