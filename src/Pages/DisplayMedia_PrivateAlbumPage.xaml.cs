@@ -41,7 +41,7 @@ namespace Private_Video
         private int nCurrentDisplayImageIdx;
 
         private bool IsExportSelected;
-        private bool IsCameraTaskLaunched;
+        private bool IsMediaPlayerLaunched;
         private Popup popup;
         private int nExportSelectedImageIdx;
         private TextBlock currentSavedProgress;
@@ -69,15 +69,15 @@ namespace Private_Video
             // A reactivated app goes back to the lock screen before anything else loads. The one
             // exception is a return from the player that this page launched, which is flagged at
             // the end of the image-view selection handler.
-            if (App.Current is App && ((App)App.Current).IsAppReActivated && !IsCameraTaskLaunched)
+            if (App.Current is App && ((App)App.Current).IsAppReActivated && !IsMediaPlayerLaunched)
             {
                 Navigation.GoToPage(this, ApplicationPages.LockScreen);
                 ((App)App.Current).IsAppReActivated = false;
                 return;
             }
-            else if (IsCameraTaskLaunched)
+            else if (IsMediaPlayerLaunched)
             {
-                IsCameraTaskLaunched = false;
+                IsMediaPlayerLaunched = false;
                 ((App)App.Current).IsAppReActivated = false;
             }
                 
@@ -367,7 +367,7 @@ namespace Private_Video
                 lstBoxPictures.SelectedIndex = -1;
                 // This flag is set so that returning from the player does not trigger the
                 // lock-screen redirect in OnNavigatedTo.
-                IsCameraTaskLaunched = true;
+                IsMediaPlayerLaunched = true;
             }
 
         }
