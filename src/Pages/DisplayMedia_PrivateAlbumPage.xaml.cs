@@ -225,7 +225,7 @@ namespace Private_Video
         #endregion
         #region Common ApplicationBar Stuff
 
-        private void ApplicationBarIconButton1_Click(object sender, EventArgs e)
+        private void ApplicationBarIconButtonAdd_Click(object sender, EventArgs e)
         {
             if (!popupImageViewer.IsOpen)
             {
