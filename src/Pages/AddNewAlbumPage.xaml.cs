@@ -54,9 +54,10 @@ namespace Private_Video
         }
         private void txtBoxAlbName_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            if (txtBoxAlbName.Text.IndexOfAny(invalidChars) > -1)
+            int nInvalidCharIdx = txtBoxAlbName.Text.IndexOfAny(invalidChars);
+            if (nInvalidCharIdx > -1)
             {
-                txtBoxAlbName.Text = txtBoxAlbName.Text.Remove(txtBoxAlbName.Text.IndexOfAny(invalidChars), 1);
+                txtBoxAlbName.Text = txtBoxAlbName.Text.Remove(nInvalidCharIdx, 1);
                 txtBoxAlbName.SelectionStart = txtBoxAlbName.Text.Length;
             }
             if (txtBoxAlbName.Text.Length > 0)
